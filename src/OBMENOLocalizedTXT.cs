@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using I2.Loc;
+using TMPro;
+
+
+public class OBMENOLocalizedTXT : MonoBehaviour {
+
+	public LocalizedString localized;
+
+	public bool allCaps;
+
+
+	/// <summary>
+	/// Text is set on each enable, so re-enabling picks up a changed language; the first matching
+	/// component type wins.
+	/// </summary>
+	void OnEnable()
+    {
+
+
+
+       
+         if(GetComponent<Text>()){
+
+		    Text tx1=GetComponent<Text>();
+            string txt = localized;
+		    if(allCaps){
+                 // ToUpper uses the current culture, so results differ by device locale for some
+                 // letters.
+                 txt = txt.ToUpper();
+            }
+		 
+			tx1.text = txt;
+
+
+             
+        }else if(GetComponent<TextMesh>()){
+
+			TextMesh tx2=GetComponent<TextMesh>();
+            string txt = localized;
+		    if(allCaps){
+                 txt = txt.ToUpper();
+            }
+			tx2.text = txt;
+
+
+        }else if(GetComponent<TextMeshPro>()){
+
+			TextMeshPro tx3=GetComponent<TextMeshPro>();
+            string txt = localized;
+		    if(allCaps){
+                 txt = txt.ToUpper();
+            }
+			tx3.text = txt;
+
+
+        }
+
+    }
+
+
+	
+	
+	
+}
