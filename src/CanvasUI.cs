@@ -117,9 +117,9 @@ public class CanvasUI : MonoBehaviour {
         totalDiamondsTXT.text = totalDiamonds.ToString ();
 
         // get previous saved best scores
-        bs_0 = SecurePlayerPrefs.GetInt ("migliorePunteggio", "BEST_SCORE_KEY_PLACEHOLDER");
+        bs_0 = SecurePlayerPrefs.GetInt ("migliorePunteggio", "08tLwQZCM%x#@wzy");
         // Best scores are kept apart for normal mode (0) and hard mode (1).
-        bs_1 = SecurePlayerPrefs.GetInt ("migliorePunteggioEsperto", "BEST_SCORE_HARD_KEY_PLACEHOLDER");
+        bs_1 = SecurePlayerPrefs.GetInt ("migliorePunteggioEsperto", "uIid2bd!Yfwo$oki");
         // check if needs to start with tutorial
         isTutorial = PlayerPrefsX.GetBool ("firstLaunch", true);
 
@@ -312,10 +312,10 @@ public class CanvasUI : MonoBehaviour {
     public void UpdateBestscore (int value) {
         if (GameSettingsHandler.GAMEMODE == 0) {
             bs_0 = value;
-            SecurePlayerPrefs.SetInt ("migliorePunteggio", value, "BEST_SCORE_KEY_PLACEHOLDER");
+            SecurePlayerPrefs.SetInt ("migliorePunteggio", value, "08tLwQZCM%x#@wzy");
         } else if (GameSettingsHandler.GAMEMODE == 1) {
             bs_1 = value;
-            SecurePlayerPrefs.SetInt ("migliorePunteggioEsperto", value, "BEST_SCORE_HARD_KEY_PLACEHOLDER");
+            SecurePlayerPrefs.SetInt ("migliorePunteggioEsperto", value, "uIid2bd!Yfwo$oki");
         }
     }
 

@@ -8,6 +8,7 @@ public class GeoCountry : MonoBehaviour
 
     public string CountryCode = string.Empty;
     public bool inEU;
+    public string url = "https://ipapi.co/json/?key=YOUR_IPAPI_KEY";
 
     void Start()
     {
@@ -20,8 +21,6 @@ public class GeoCountry : MonoBehaviour
     /// </summary>
     IEnumerator GetText()
     {
-        string url = "https://ipapi.co/json/?key=YOUR_IPAPI_KEY";
-
         UnityWebRequest www = UnityWebRequest.Get(url);
 
         yield return www.SendWebRequest();
