@@ -48,6 +48,14 @@ public class TouchHandler : MonoBehaviour
             return;
         }
 
+        // The sixth slice leaves GameController in WAIT_TUNICH_ADD until the full meter is tapped.
+        bool meterWaits = gc.status == GameController.GAMESTATUS.WAIT_TOUCH || gc.status == GameController.GAMESTATUS.WAIT_TUNICH_ADD;
+        if (gc.tunichEnabled && meterWaits && Vector2.Distance(touch, gc.tunichGO.transform.position) <= reach)
+        {
+            gc.TUNICH_CLICK();
+            return;
+        }
+
         if (gc.status == GameController.GAMESTATUS.HAMMER_WAIT_CLICK)
         {
             PlaceHolder cell = GetCell(gc, touch);
@@ -58,12 +66,6 @@ public class TouchHandler : MonoBehaviour
         }
         else if (gc.status == GameController.GAMESTATUS.WAIT_TOUCH)
         {
-            if (gc.tunichEnabled && Vector2.Distance(touch, gc.tunichGO.transform.position) <= reach)
-            {
-                gc.TUNICH_CLICK();
-                return;
-            }
-
             piece = GetPiece(touch);
             if (piece != null)
             {
