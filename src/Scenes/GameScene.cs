@@ -64,7 +64,6 @@ public static class GameScene
         GameObject canvas = Make("GameCanvas", null);
         canvas.AddComponent<Canvas>();
         BuildTools(gc, canvas.transform);
-        MakeButton("ButtonPause", canvas.transform, -470, 880, "pause", () => CanvasUI.instance.ShowPause());
         BuildSecondChance(gc, canvas.transform);
         BuildGameOver(gc, canvas.transform);
         BuildMessage(gc, canvas.transform);

@@ -68,6 +68,8 @@ public static class LoadScene
         ui.scoreTXt = MakeText("ScoreText", s, 0, 840, "0");
         MakeLabel("BestScoreLabel", s, -70, 760, "HUD/Best");
         ui.bestScoreTXT = MakeText("BestScoreText", s, 70, 760, "0");
+        // In the HUD, which CanvasUI hides during the tutorial: a pause there would restart it mid-way.
+        MakeButton("ButtonPause", s, -470, 880, "pause", () => ui.ShowPause());
 
         ui.multiplier = Make("Multiplier", c, 0, 660, false);
         MultiplierUI badge = ui.multiplier.AddComponent<MultiplierUI>();
