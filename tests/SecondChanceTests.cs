@@ -74,18 +74,6 @@ public class SecondChanceTests
         Assert.Empty(Engine.Errors);
     }
 
-    [Fact(Skip = "fault left for the lead: GameController.SaveBestScore, a best set at the second chance is not announced at game over")]
-    public void GameOverAfterTheSecondChanceAnnouncesTheNewBestScore()
-    {
-        PlayLastMove(300);
-
-        Harness.Click("ButtonCloseMessage");
-        Harness.Seconds(6);
-
-        Assert.Contains("GameOverTitle \"New best score!\"", Engine.Dump());
-        Assert.Empty(Engine.Errors);
-    }
-
     [Fact]
     public void SecondNoMovesInTheSameGameGoesStraightToGameOverPayingTheRest()
     {

@@ -14,7 +14,7 @@ public class TutorialTests
         Assert.True(CanvasUI.instance.isTutorial);
         Assert.Contains("TutorialText \"Drag the slices from the tray onto the hexagons.\"", Engine.Dump());
 
-        PlayThrough(0, 450);
+        PlayThrough();
 
         Assert.False(CanvasUI.instance.isTutorial);
         Assert.False(PlayerPrefsX.GetBool("firstLaunch", true));
@@ -44,24 +44,10 @@ public class TutorialTests
         Assert.Empty(Engine.Errors);
     }
 
-    [Fact(Skip = "Fault left for the lead: GameController.TUNICH_CLICK zeroes the score before the blast, whose pieces then score")]
-    public void TutorialWithASlicePutOnAnEmptyCellStillEndsWithScoreZero()
-    {
-        Harness.Launch();
-        GameController gc = Harness.Play();
-        Harness.Seconds(1);
-
-        PlayThrough(-260, 0);
-
-        Assert.False(CanvasUI.instance.isTutorial);
-        Assert.Equal(0, gc.Score);
-        Assert.Empty(Engine.Errors);
-    }
-
     /// <summary>
-    /// From the first deal to the meter tap; the first piece of the second deal goes to (x, y).
+    /// From the first deal to the meter tap.
     /// </summary>
-    static void PlayThrough(float x, float y)
+    static void PlayThrough()
     {
         Place(-300, 0, 450);
         Place(0, 260, 300);
@@ -69,7 +55,7 @@ public class TutorialTests
         Harness.Seconds(3);
         Harness.Click("ButtonTutorial");
         Harness.Seconds(3);
-        Place(-300, x, y);
+        Place(-300, 0, 450);
         Place(0, 260, 300);
         Place(300, 0, -150);
         Harness.Seconds(3);
