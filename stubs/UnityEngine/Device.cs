@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return position; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
     }
 
@@ -111,19 +110,15 @@ namespace UnityEngine
                 if (f.Length != 3) continue;
                 string key = Unescape(f[1]), v = Unescape(f[2]);
                 if (f[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-                else if (f[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
                 else values[key] = v;
             }
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static void DeleteAll() { values.Clear(); Save(); }
 
         public static void Save()
@@ -131,8 +126,8 @@ namespace UnityEngine
             if (file == null) return;
             var sb = new StringBuilder();
             foreach (var kv in values) {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+                string type = kv.Value is int ? "i" : "s";
+                string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
             }
             File.WriteAllText(file, sb.ToString());

@@ -258,7 +258,6 @@ namespace UnityEngine
                 if (top.Current is IEnumerator nested) { c.stack.Push(nested); continue; }
                 c.wait = top.Current;
                 c.yieldFrame = Time.frameCount;
-                if (c.wait is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
                 return;
             }
             c.done = true;
@@ -269,9 +268,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray()) {
                 if (c.done) continue;
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
-                bool ready = c.wait is WaitForSeconds ? Time.time >= c.resumeAt - 1e-4f
-                    : c.wait is AsyncOperation op ? op.isDone
-                    : c.wait is Coroutine other ? other.done
+                bool ready = c.wait is AsyncOperation op ? op.isDone
                     : Time.frameCount > c.yieldFrame;
                 if (ready) Resume(c);
             }
@@ -346,14 +343,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int yieldFrame;
-        internal float resumeAt;
         internal bool done;
-    }
-
-    public class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
     public class AsyncOperation : YieldInstruction
