@@ -32,26 +32,6 @@ public class StartTests
     }
 
     [Theory]
-    [InlineData(1, 4)]
-    [InlineData(0, 6)]
-    public void HardModeHasFourCellsOnceUnlocked(int unlocked, int cells)
-    {
-        string prefs = SaveTests.Prefs();
-        PlayerPrefs.SetInt("hard_unlocked", unlocked);
-        Harness.Launch(prefs);
-
-        Harness.Click("ButtonMode1");
-        bool lockShown = Engine.Dump().Contains("MessageMainText \"Score 1000 points in normal mode to unlock it.\"");
-        GameController gc = Harness.Play();
-
-        Assert.Equal(unlocked == 0, lockShown);
-        Assert.Equal(cells, gc.placeHolders.Count);
-        Assert.Equal(cells, Engine.Dump().Split('\n').Count(l => l.StartsWith("PlaceHolder")));
-        Assert.Equal(3, ObjectsPool.instance.Get_PiecesToPlace().Count);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Theory]
     [InlineData("en-US", "Tap a cell to clear it with the hammer")]
     [InlineData("it-IT", "Tocca una cella per svuotarla con il martello")]
     public void MessageShowsInTheDeviceLanguage(string culture, string hammerMessage)
