@@ -35,11 +35,7 @@ public class BoardTests
             + ",\"diamondsToGive\":" + diamondsToGive + ",\"invincibleSteps\":0,\"numOfTunichCompleted\":" + completed
             + ",\"multiplier\":" + multiplier + ",\"price_hammer\":1000,\"price_refresh\":1000,\"numOfSlices\":" + slices + "}";
 
-        string prefs = Harness.NewPrefs();
-        PlayerPrefs.Use(prefs);
-        PlayerPrefs.SetString("tunich_gameSaved_mode0", json);
-        PlayerPrefs.SetInt("tunichDMDS", diamonds);
-        Harness.LaunchPlayed(prefs);
+        Harness.Launch(Harness.Prefs(json, diamonds));
         GameController gc = Harness.Play();
         Assert.Equal(board, gc.placeHolders.Select(p => p.Status));
         return gc;

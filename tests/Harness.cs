@@ -36,14 +36,25 @@ static class Harness
     }
 
     /// <summary>
-    /// A first launch that skips the tutorial, as a player who has done it once.
+    /// A new prefs file of a player past the tutorial, holding the given diamonds and saved normal game.
     /// </summary>
-    public static void LaunchPlayed(string prefs = null, string culture = "en-US")
+    public static string Prefs(string savedGame = null, int diamonds = 1000)
     {
-        prefs = prefs ?? NewPrefs();
+        string prefs = NewPrefs();
         PlayerPrefs.Use(prefs);
         PlayerPrefsX.SetBool("firstLaunch", false);
-        Launch(prefs, culture);
+        PlayerPrefs.SetInt("tunichDMDS", diamonds);
+        if (savedGame != null)
+            PlayerPrefs.SetString("tunich_gameSaved_mode0", savedGame);
+        return prefs;
+    }
+
+    /// <summary>
+    /// A first launch that skips the tutorial, as a player who has done it once.
+    /// </summary>
+    public static void LaunchPlayed(string culture = "en-US")
+    {
+        Launch(Prefs(), culture);
     }
 
     static void ResetStatics(System.Collections.Generic.IEnumerable<Type> types)

@@ -101,8 +101,8 @@ public class MenuTests
     [Fact]
     public void LikeButtonPays250OnceAndOpensItsPage()
     {
-        string prefs = Harness.NewPrefs();
-        Harness.LaunchPlayed(prefs);
+        string prefs = Harness.Prefs();
+        Harness.Launch(prefs);
 
         string log = Harness.Log(() => Harness.Click("ButtonLike"));
         Harness.Seconds(0.2f);
@@ -135,13 +135,7 @@ public class MenuTests
     public void LeaderboardShowsTheScoreReportedAtGameOver()
     {
         // A saved game with no move left and score 120; the leaderboard of a fresh process holds only this game.
-        string prefs = Harness.NewPrefs();
-        PlayerPrefs.Use(prefs);
-        PlayerPrefsX.SetBool("firstLaunch", false);
-        PlayerPrefs.SetString("tunich_gameSaved_mode0", "{\"placeHolders\":[\"01234\",\"01234\",\"01234\",\"01234\",\"01234\",\"01234\"],"
-            + "\"pieces\":[{\"placed\":false,\"indexRow\":0,\"rotation\":0,\"indexSprite\":0,\"position\":[-300,-650,-5]}],"
-            + "\"score\":120,\"numOfSecondChances\":0,\"diamondsToGive\":0,\"invincibleSteps\":0,\"numOfTunichCompleted\":0,"
-            + "\"multiplier\":1,\"price_hammer\":1000,\"price_refresh\":1000,\"numOfSlices\":0}");
+        string prefs = Harness.Prefs(SaveTests.NoMovesGame(120));
 
         string output = Harness.RunProcess(prefs, "frames 60\nclick ButtonPlay\nframes 60\nclick ButtonCloseMessage\nframes 420\n"
             + "click ButtonGameOverHome\nframes 30\nclick ButtonLeaderboard\nquit\n");
@@ -153,10 +147,9 @@ public class MenuTests
 
     static string LaunchWith(string key, int value)
     {
-        string prefs = Harness.NewPrefs();
-        PlayerPrefs.Use(prefs);
+        string prefs = Harness.Prefs();
         PlayerPrefs.SetInt(key, value);
-        Harness.LaunchPlayed(prefs);
+        Harness.Launch(prefs);
         return prefs;
     }
 }

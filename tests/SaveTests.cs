@@ -27,20 +27,6 @@ public class SaveTests
         return SavedGame(Enumerable.Repeat("01234", 6).ToArray(), new[] { 0, 1, 2 }, score, secondChances);
     }
 
-    /// <summary>
-    /// A new prefs file of a player past the tutorial, holding the given preferences.
-    /// </summary>
-    internal static string Prefs(string savedGame = null, int diamonds = 1000)
-    {
-        string prefs = Harness.NewPrefs();
-        PlayerPrefs.Use(prefs);
-        PlayerPrefsX.SetBool("firstLaunch", false);
-        PlayerPrefs.SetInt("tunichDMDS", diamonds);
-        if (savedGame != null)
-            PlayerPrefs.SetString("tunich_gameSaved_mode0", savedGame);
-        return prefs;
-    }
-
     static string[] Screen()
     {
         return Engine.Dump().Split('\n').OrderBy(l => l).ToArray();
@@ -49,7 +35,7 @@ public class SaveTests
     [Fact]
     public void SavedGameComesBackAfterRelaunchWithCellsPiecesScoreMultiplierAndPrices()
     {
-        string prefs = Prefs(SavedGame(new[] { "01234", "E", "E", "E", "E", "E" }, new[] { 5, 0, 3 },
+        string prefs = Harness.Prefs(SavedGame(new[] { "01234", "E", "E", "E", "E", "E" }, new[] { 5, 0, 3 },
             score: 40, multiplier: 2, slices: 3, priceHammer: 2000, priceRefresh: 4000), diamonds: 5000);
         Harness.Launch(prefs);
         GameController gc = Harness.Play();
@@ -79,7 +65,7 @@ public class SaveTests
     [InlineData("{\"placeHolders\":[\"01\"],\"score\":300}")]
     public void BrokenSaveStartsANewGame(string save)
     {
-        Harness.Launch(Prefs(save));
+        Harness.Launch(Harness.Prefs(save));
         GameController gc = Harness.Play();
 
         Assert.Equal(6, gc.placeHolders.Count);
@@ -93,7 +79,7 @@ public class SaveTests
     [Fact]
     public void RelaunchAfterABestScoreStartsAndShowsIt()
     {
-        string prefs = Prefs(NoMovesGame(300, secondChances: 1));
+        string prefs = Harness.Prefs(NoMovesGame(300, secondChances: 1));
 
         string first = Harness.RunProcess(prefs, "frames 120\nclick ButtonPlay\nframes 90\nclick ButtonCloseMessage\nframes 30\nshow\nquit\n");
         string second = Harness.RunProcess(prefs, "frames 120\nclick ButtonPlay\nframes 90\nshow\nquit\n");

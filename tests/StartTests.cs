@@ -141,7 +141,7 @@ public class StartTests
     /// </summary>
     static GameController UnlockDialogAtThousandPoints()
     {
-        Harness.Launch(SaveTests.Prefs(SaveTests.NoMovesGame(1000)));
+        Harness.Launch(Harness.Prefs(SaveTests.NoMovesGame(1000)));
         GameController gc = Harness.Play();
         Assert.Contains("MessageText \"No more moves!\"", Engine.Dump());
         Harness.Click("ButtonCloseMessage");

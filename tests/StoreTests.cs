@@ -36,9 +36,7 @@ public class StoreTests
     [Fact]
     public void PaidNoAdsHidesNoAdsButtonAndStoreItemAndStopsFullScreenAds()
     {
-        string prefs = Harness.NewPrefs();
-        PlayerPrefs.Use(prefs);
-        PlayerPrefsX.SetBool("firstLaunch", false);
+        string prefs = Harness.Prefs();
         string launch = Harness.Log(() => Harness.Launch(prefs));
         Assert.Contains("showing VIDEO 'start'", launch);
         Harness.Click("ButtonStore");
