@@ -735,6 +735,8 @@ public class GameController : MonoBehaviour
         if (numOfSlices == 6)
         {
             tunichHand.SetActive(true);
+            tunichEnabled = true;
+            TunichPulse();
         }
     }
 
@@ -776,8 +778,8 @@ public class GameController : MonoBehaviour
     {
         status = GAMESTATUS.WAIT_TUNICH_ADD;
 
-        // Returns at a full meter without restoring any status; callers are left in
-        // WAIT_TUNICH_ADD.
+        // Returns at a full meter; no caller reaches it then, since a full meter (also a resumed
+        // one) sets tunichEnabled.
         if (numOfSlices == tunichTOTALSLICES)
         {
             return;
@@ -821,6 +823,8 @@ public class GameController : MonoBehaviour
     {
         SoundsManager.instance.Play("tunich_complete");        
         tunichHand.SetActive(true);
+        TunichPulse();
+        status = GAMESTATUS.WAIT_CHECK_GAMEOVER;
     }
 
     public void TUNICH_CLICK()

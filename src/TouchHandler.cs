@@ -48,9 +48,7 @@ public class TouchHandler : MonoBehaviour
             return;
         }
 
-        // The sixth slice leaves GameController in WAIT_TUNICH_ADD until the full meter is tapped.
-        bool meterWaits = gc.status == GameController.GAMESTATUS.WAIT_TOUCH || gc.status == GameController.GAMESTATUS.WAIT_TUNICH_ADD;
-        if (gc.tunichEnabled && meterWaits && Vector2.Distance(touch, gc.tunichGO.transform.position) <= reach)
+        if (gc.tunichEnabled && gc.status == GameController.GAMESTATUS.WAIT_TOUCH && Vector2.Distance(touch, gc.tunichGO.transform.position) <= reach)
         {
             gc.TUNICH_CLICK();
             return;

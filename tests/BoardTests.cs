@@ -219,10 +219,10 @@ public class BoardTests
     }
 
     [Fact]
-    public void FullMeterRaisesTheMultiplierAndItsTapBlastsEveryCell()
+    public void FullMeterRaisesTheMultiplierPlayGoesOnAndItsTapBlastsEveryCell()
     {
         GameController gc = Resume(new[] { "01234", "012", "3", "", "", "" }, new[] { "5:0", "0:0" },
-            new[] { "00000", "012", "1", "", "", "" }, slices: 5);
+            new[] { "00000", "012", "1", "", "", "" }, slices: 5, diamonds: 3000);
 
         Place(0, 0);
 
@@ -230,6 +230,24 @@ public class BoardTests
         Assert.Equal(2, gc.multiplier);
         Assert.Equal(20, gc.Score);
         Assert.Contains("MultiplierText \"x2\"", Engine.Dump());
+        Assert.Contains("TunichHand [hand]", Engine.Dump());
+        Assert.NotEqual(Vector3.one, gc.tunichGO.transform.localScale);   // the full meter pulses
+
+        Place(1, 3);   // play goes on: the slice is placed and the emptied tray is dealt again
+        Assert.Equal("0", gc.placeHolders[3].Status);
+        Assert.Equal(3, ObjectsPool.instance.Get_PiecesToPlace().Count);
+        Assert.Equal(GameController.GAMESTATUS.WAIT_TOUCH, gc.status);
+        Harness.Click("ButtonPause");
+        Assert.Equal(GameController.GAMESTATUS.PAUSED, gc.status);
+        Harness.Click("ButtonContinue");
+        Harness.Click("ButtonRefresh");
+        Harness.Seconds(1.5f);
+        Assert.Equal(2000, CanvasUI.instance.TotalDiamonds);
+        Harness.Click("ButtonHammer");
+        Program.Tap(cells[3].x, cells[3].y);
+        Harness.Seconds(1);
+        Assert.Equal(new[] { "", "012", "3", "", "", "" }, gc.placeHolders.Select(p => p.Status));
+        Assert.Equal(1000, CanvasUI.instance.TotalDiamonds);
 
         Program.Tap(meter.x, meter.y);
         Harness.Seconds(1.5f);
@@ -238,8 +256,32 @@ public class BoardTests
         Assert.Equal(20 + 4 * 2, gc.Score);
         Assert.Equal(0, gc.numOfSlices);
         Assert.False(gc.tunichEnabled);
+        Assert.Equal(Vector3.one, gc.tunichGO.transform.localScale);
         Assert.Equal(GameController.GAMESTATUS.WAIT_TOUCH, gc.status);
-        Assert.Single(ObjectsPool.instance.GetAllPieces());
+        Assert.Equal(3, ObjectsPool.instance.GetAllPieces().Count);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ResumedFullMeterPlaysOnAndItsTapBlastsEveryCell()
+    {
+        GameController gc = Resume(new[] { "01234", "012", "", "", "", "" }, new[] { "5:0", "3:0" },
+            new[] { "00000", "012", "", "", "", "" }, score: 50, slices: 6, completed: 1, multiplier: 2);
+
+        Assert.True(gc.tunichEnabled);
+        Assert.Contains("TunichHand [hand]", Engine.Dump());
+        Place(0, 0);   // a one-colour clear before the tap plays on
+        Assert.Equal(70, gc.Score);
+        Assert.Equal(6, gc.numOfSlices);
+        Assert.Equal(GameController.GAMESTATUS.WAIT_TOUCH, gc.status);
+
+        Program.Tap(meter.x, meter.y);
+        Harness.Seconds(1.5f);
+
+        Assert.All(gc.placeHolders, c => Assert.Equal(string.Empty, c.Status));
+        Assert.Equal(70 + 3 * 2, gc.Score);
+        Assert.False(gc.tunichEnabled);
+        Assert.Equal(GameController.GAMESTATUS.WAIT_TOUCH, gc.status);
         Assert.Empty(Engine.Errors);
     }
 }
