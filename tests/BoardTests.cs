@@ -178,7 +178,7 @@ public class BoardTests
     [Theory]
     [InlineData("ButtonHammer", "0", 999, "Not enough diamonds")]
     [InlineData("ButtonRefresh", "0", 999, "Not enough diamonds")]
-    [InlineData("ButtonHammer", "", 5000, "Tap a cell to clear it with the hammer")]
+    [InlineData("ButtonHammer", "", 5000, "The board is empty: there is nothing to clear with the hammer")]
     public void ToolThatCannotBeUsedShowsItsMessage(string tool, string cell, int diamonds, string message)
     {
         GameController gc = Resume(new[] { cell, "", "", "", "", "" }, new[] { "1:0" }, diamonds: diamonds);

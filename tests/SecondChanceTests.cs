@@ -36,6 +36,7 @@ public class SecondChanceTests
         Harness.Click("ButtonCloseMessage");
 
         Assert.Contains("SecondChanceCount \"5\"", Engine.Dump());
+        Assert.Contains("SecondChanceGameOverText \"New best score!\"", Engine.Dump());
         Assert.Equal(GameController.GAMESTATUS.SECOND_CHANCHE_ASK, gc.status);
 
         Harness.Click("ButtonSecondChanceVideo");

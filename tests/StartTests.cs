@@ -32,8 +32,8 @@ public class StartTests
     }
 
     [Theory]
-    [InlineData("en-US", "Tap a cell to clear it with the hammer")]
-    [InlineData("it-IT", "Tocca una cella per svuotarla con il martello")]
+    [InlineData("en-US", "The board is empty: there is nothing to clear with the hammer")]
+    [InlineData("it-IT", "Il tabellone è vuoto: non c'è niente da svuotare con il martello")]
     public void MessageShowsInTheDeviceLanguage(string culture, string hammerMessage)
     {
         Harness.LaunchPlayed(culture: culture);
@@ -101,7 +101,7 @@ public class StartTests
     {
         string prefs = Harness.NewPrefs();
 
-        string first = Harness.RunProcess(prefs, "frames 120\nclick ButtonSound\nclick ButtonMusic\nclick ButtonSettings\nshow\nquit\n");
+        string first = Harness.RunProcess(prefs, "frames 120\nclick ButtonSettings\nclick ButtonSettingsSound\nclick ButtonSettingsMusic\nshow\nquit\n");
         string second = Harness.RunProcess(prefs, "frames 120\nclick ButtonSettings\nshow\nquit\n");
 
         foreach (string output in new[] { first, second })

@@ -18,7 +18,7 @@ public class TutorialTests
 
         Assert.False(CanvasUI.instance.isTutorial);
         Assert.False(PlayerPrefsX.GetBool("firstLaunch", true));
-        Assert.Equal(0, gc.Score);
+        Assert.Equal(10, gc.Score);   // the blast scores the ten slices of cells 4 and 5 after TUNICH_CLICK zeroes the score
         Assert.Equal(GameController.GAMESTATUS.WAIT_TOUCH, gc.status);
         Assert.Equal(3, ObjectsPool.instance.Get_PiecesToPlace().Count);
         string screen = Engine.Dump();
@@ -55,6 +55,9 @@ public class TutorialTests
         Harness.Seconds(3);
         Harness.Click("ButtonTutorial");
         Harness.Seconds(3);
+        Assert.All(GameController.instance.placeHolders, c => Assert.Equal(5, c.Status.Length));   // each cell misses one slice
+        Place(-300, -260, 0);   // cell 4 already holds side 5: the slice goes back to the tray
+        Assert.Equal("02345", GameController.instance.placeHolders[4].Status);
         Place(-300, 0, 450);
         Place(0, 260, 300);
         Place(300, 0, -150);

@@ -105,6 +105,7 @@ public static class GameScene
         SecondChance chance = gc.SecondChancheGO.AddComponent<SecondChance>();
         MakeImage("SecondChanceBackground", s, 0, 0, "panel_dark");
         MakeLabel("SecondChanceTitle", s, 0, 400, "SecondChance/Title");
+        gc.gameOverTXTs = new List<Text> { MakeText("SecondChanceGameOverText", s, 0, 300, "") };
         chance.countTXT = MakeText("SecondChanceCount", s, 0, 200, "");
         MakeButton("ButtonSecondChanceVideo", s, 0, 0, "video", () => chance.ClickVideo(), "SecondChance/Video");
         Button newGame = MakeButton("ButtonSecondChanceNewGame", s, 0, -250, "link", () => gc.NewGame());
@@ -119,7 +120,7 @@ public static class GameScene
         gc.GameOverGO = Make("GameOver", canvas, 0, 0, false);
         Transform g = gc.GameOverGO.transform;
         MakeImage("GameOverBackground", g, 0, 0, "panel_dark");
-        gc.gameOverTXTs = new List<Text> { MakeText("GameOverTitle", g, 0, 400, "") };
+        gc.gameOverTXTs.Add(MakeText("GameOverTitle", g, 0, 400, ""));
         MakeButton("ButtonGameOverNewGame", g, 0, 0, "button", () => gc.NewGame(), "GameOver/NewGame");
         MakeButton("ButtonGameOverHome", g, 0, -200, "button", () => gc.GOMainFromGameOver(), "GameOver/Home");
     }

@@ -34,7 +34,7 @@ public static class LoadScene
         ui.spiecesSprites = new List<ThemePiecesSprites>();
         for (int t = 0; t < themesCount; t++)
             ui.spiecesSprites.Add(new ThemePiecesSprites { name = "theme" + t, sprites = ThemeSprites(t) });
-        ui.tutorialBoard = new List<string> { "01234", "01235", "01245", "01345", "", "" };
+        ui.tutorialBoard = new List<string> { "01234", "01235", "01245", "01345", "02345", "12345" };
         ui.fxIcons = new[] { Blank("sound_on"), Blank("sound_off") };
         ui.musicIcons = new[] { Blank("music_on"), Blank("music_off") };
 
