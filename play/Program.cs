@@ -9,7 +9,7 @@ public static class Program
 {
     const int FramesAfter = 5;
     const int DragSteps = 10;
-    const string Usage = "usage: frames N | click NAME | tap X Y | drag X1 Y1 X2 Y2 | show | quit";
+    const string Usage = "usage: frames N | click NAME | tap X Y | drag X1 Y1 X2 Y2 | background | foreground | show | quit";
 
     public static void Boot(string prefsPath)
     {
@@ -73,6 +73,8 @@ public static class Program
                     case "click": if (!Engine.Click(a[1])) Console.WriteLine("no button " + a[1]); break;
                     case "tap": Tap(F(a[1]), F(a[2])); break;
                     case "drag": Drag(F(a[1]), F(a[2]), F(a[3]), F(a[4])); break;
+                    case "background": Engine.Pause(true); break;
+                    case "foreground": Engine.Pause(false); break;
                     case "show": Console.WriteLine(Engine.Dump()); break;
                     case "quit": Engine.Quit(); return;
                     default: Console.WriteLine(Usage); continue;

@@ -28,6 +28,7 @@ public class MenuTests
 
         Harness.Click("ButtonMode1");
         Assert.DoesNotContain("MessageMain", Engine.Dump());
+        Assert.Contains("ButtonMode1 [button_mode] (200, 300) #F2BF33", Engine.Dump());   // the chosen mode's colour
         GameController gc = Harness.Play();
 
         Assert.Equal(1, GameSettingsHandler.GAMEMODE);
@@ -55,6 +56,7 @@ public class MenuTests
         Assert.Empty(Engine.Errors);
 
         string next = Harness.RunProcess(prefs, "frames 60\nclick ButtonBackgrounds\nshow\nquit\n");
+        Assert.Contains("Camera #1A4059", next);
         Assert.Contains("ButtonColor1Selected", next);
         Assert.DoesNotContain("ButtonColor1Locked", next);
         Assert.Contains("DiamondsText \"0\"", next);

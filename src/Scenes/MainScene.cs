@@ -22,8 +22,6 @@ public static class MainScene
         MakeButton("ButtonStore", c, 0, -320, "button", () => StoreHandler.instance.ShowStore(), "Main/Store");
 
         MakeButton("ButtonSettings", c, -400, -650, "settings", () => CanvasUI.instance.ShowSettings());
-        MakeButton("ButtonSound", c, -240, -650, "icon_sound", () => CanvasUI.instance.Click_sound());
-        MakeButton("ButtonMusic", c, -80, -650, "icon_music", () => CanvasUI.instance.Click_music());
         Button like = MakeButton("ButtonLike", c, 80, -650, "like", null);
         ButtonLike buttonLike = like.gameObject.AddComponent<ButtonLike>();
         like.onClick.AddListener(buttonLike.Click);

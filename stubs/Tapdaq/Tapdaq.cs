@@ -1,7 +1,7 @@
 // Stand-in for the Tapdaq ads SDK (namespace Tapdaq): no ads are fetched or shown. Init raises
 // TapdaqConfigLoaded, a Load* call makes its placement ready (it stays ready after a show), a Show*
 // call on a ready placement raises AdDidDisplay, then (rewarded video) RewardVideoValidated with a
-// valid reward, then AdClosed, each with the placement's tag. Banners are only logged.
+// valid reward, then AdClosed, each with the placement's tag. ShowBanner raises AdDidDisplay with a banner event.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -87,7 +87,11 @@ namespace Tapdaq
 
         public static void RequestBanner(TDMBannerSize size) { Debug.Log("Tapdaq stand-in: banner requested (" + size + ")"); bannerReady = true; }
         public static bool IsBannerReady() { return bannerReady; }
-        public static void ShowBanner(TDBannerPosition position) { Debug.Log("Tapdaq stand-in: banner shown at " + position); }
+        public static void ShowBanner(TDBannerPosition position)
+        {
+            Debug.Log("Tapdaq stand-in: banner shown at " + position);
+            TDCallbacks.Displayed(new TDAdEvent("BANNER", position.ToString()));
+        }
         public static void HideBanner() { Debug.Log("Tapdaq stand-in: banner hidden"); }
 
         static void Load(string type, string tag)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the host's part (Engine: launch, frame loop, lifecycle calls,
-// coroutines, scene loading, the screen dump, clicks), SceneManager and the yield instructions.
+// coroutines, scene loading, the screen dump with colours, clicks), SceneManager and the yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -290,6 +290,7 @@ namespace UnityEngine
         public static string Dump()
         {
             var sb = new StringBuilder();
+            if (Camera.main != null) sb.Append("Camera ").Append(Hex(Camera.main.backgroundColor)).Append('\n');
             foreach (GameObject go in objects.ToArray())
                 if (go.transform.parent == null) Dump(go, sb);
             return sb.ToString();
@@ -312,6 +313,7 @@ namespace UnityEngine
                 int rot = (int)Math.Round(go.transform.rotation.eulerAngles.z) % 360;
                 sb.Append(go.name).Append(' ').Append(what).Append(" (").Append(Round(p.x)).Append(", ").Append(Round(p.y)).Append(')');
                 if (rot != 0) sb.Append(" rot ").Append(rot);
+                if (Hex(color) != "#FFFFFF") sb.Append(' ').Append(Hex(color));
                 sb.Append('\n');
             }
             foreach (Transform child in go.transform.children.ToArray()) Dump(child.gameObject, sb);
@@ -319,6 +321,8 @@ namespace UnityEngine
 
         static string Quote(string text) { return string.IsNullOrEmpty(text) ? null : "\"" + text.Replace("\n", "\\n") + "\""; }
         static string SpriteName(Sprite s) { return s == null ? null : "[" + s.name + "]"; }
+        static string Hex(Color c) { return "#" + Byte(c.r).ToString("X2") + Byte(c.g).ToString("X2") + Byte(c.b).ToString("X2"); }
+        static int Byte(float f) { return (int)Math.Round(Mathf.Clamp01(f) * 255); }
         static string Round(float f) { return ((int)Math.Round(f, MidpointRounding.AwayFromZero)).ToString(CultureInfo.InvariantCulture); }
 
         // A zero world scale, a disabled Canvas or a CanvasGroup at alpha 0 on the way up hides it.
