@@ -151,6 +151,7 @@ public class AnimationSingleton : Singleton<AnimationSingleton>
             ca.alpha = newAlpha;
             yield return null;
         }
+        ca.alpha = aValue;
 
         if (aValue == 1f)
         {

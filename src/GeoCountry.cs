@@ -54,5 +54,6 @@ public class GeoCountry : MonoBehaviour
 
         }
 
+        www.Dispose();
     }
 }

@@ -14,7 +14,7 @@ public class MultiplierUI : MonoBehaviour {
 	void OnEnable () {
 		// Running tweens are killed first so a pulse cut off on disable does not leave a changed
 		// scale or colour.
-		transform.DOKill();
+		transform.DOKill(true);
 		im.DOKill();
 
 
@@ -52,7 +52,7 @@ public class MultiplierUI : MonoBehaviour {
 	void ChangeMultiplier(){
 		_t.text = "x" + GameController.instance.multiplier.ToString();
 
-		transform.DOKill();
+		transform.DOKill(true);
 
 		
 		im.DOKill();

@@ -530,13 +530,11 @@ public class OBMENOAdsManager : MonoBehaviour {
         if(!e.IsBannerEvent() && !instance.IsNoAds() && Tapdaq.AdManager.IsBannerReady()){
 
              Debug.Log("CHECK:MTSADSMANAGER:hide current banner from AD start");
-              // The banner is hidden and music stopped only if a banner is ready, so music keeps
-              // playing when no banner is ready.
+              // The banner is hidden only if a banner is ready.
               Hide_Banner();
+        }
 
-              
-
-
+        if(!e.IsBannerEvent()){
              SoundsManager.instance.StopMusic();
         }
 

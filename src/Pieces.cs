@@ -252,6 +252,7 @@ public class Pieces : MonoBehaviour
 					// return without dealing. A value of -1 is bumped to 0 silently.
 					Singleton<TutorialHandler>.Instance.TutorialScreen++;
 					GameObject.Find("headerTutorial").GetComponent<TutorialEvents>().TypeAMessage();
+					return;
 				}else if( Singleton<TutorialHandler>.Instance.TutorialScreen == 3 ) {
 					SetGameManagerColorsAndOrientationForTutorial(Singleton<TutorialHandler>.Instance.Pieces_color_1,Singleton<TutorialHandler>.Instance.Pieces_orientation_1);
 				}else if( Singleton<TutorialHandler>.Instance.TutorialScreen == 4 ) {
@@ -286,15 +287,14 @@ public class Pieces : MonoBehaviour
 					
 					for( int x = 0; x < pieces.Length; x++ ) {
 						int colorIndex = ReturnSpecificColor();
-                        int randomIndex = availableSlicesCloned[x];
+                        int randomIndex = Random.Range(0, availableSlicesCloned.Count);
                         if ( !Singleton<DebugManager>.Instance.IsSameColorsAlways ) {
 							colorIndex = ReturnRandomColor();
 						}
 						Singleton<GameManager>.Instance.colors_pieces.SetValue(colorIndex,x);
 						pieces[x].GetComponentInChildren<SpriteRenderer>().sprite = Singleton<SpritesLoader>.Instance.Get_Piece(colorIndex);
-						// This branch indexes the copy by a value read from it and then removes an
-						// item each pass. It assumes at least three entries, and that the values
-						// stay inside the shrinking range.
+						// This branch takes a random entry of the copy and then removes it each
+						// pass. It assumes at least three entries.
 						int parameterRandom = availableSlicesCloned[randomIndex];
 						availableSlicesCloned.RemoveAt(randomIndex);
 						Singleton<GameManager>.Instance.orientation_pieces.SetValue(parameterRandom,x);

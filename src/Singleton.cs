@@ -24,7 +24,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
     }
 
     public virtual void Awake() {
-        if (_instance == null) {
+        if (_instance == null || _instance == this) {
             _instance = this as T;
             DontDestroyOnLoad(this.gameObject);
         }

@@ -33,7 +33,7 @@ public class StoreHandler : MonoBehaviour {
     /// each time the store is shown.
     /// </summary>
     void OnEnable() {
-        totalDiamondsTXT.gameObject.transform.DOKill();
+        totalDiamondsTXT.gameObject.transform.DOKill(true);
         BTrestore.enabled = false;
         GOrestore.SetActive(false);
         ICrestore.SetActive(false);
@@ -60,7 +60,7 @@ public class StoreHandler : MonoBehaviour {
             totalDiamondsTXT.text = CanvasUI.instance.TotalDiamonds.ToString();
             // Killing first stops pulses from stacking. Four yoyo loops of 0.2 s scale up and back
             // twice, 0.8 s in total.
-            totalDiamondsTXT.gameObject.transform.DOKill();
+            totalDiamondsTXT.gameObject.transform.DOKill(true);
             totalDiamondsTXT.gameObject.transform.DOScale(1.3f, 0.2f).SetLoops(4, LoopType.Yoyo);
         }        
     }//FixedUpdate

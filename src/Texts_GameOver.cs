@@ -81,9 +81,8 @@ public class Texts_GameOver : MonoBehaviour {
 		//calculate the amount to use for the conting, if it will appear frame per frame. so we need the amount of frames for each second
 		this.pointsPerFrame = Mathf.RoundToInt ((float)Singleton<GameManager>.Instance.Get_lastReuslt () / (float)framesInOneSecond);
 		if (this.pointsPerFrame == 0) {
-			// Guarantees the counter advances; when the start value is zero or negative the step
-			// is 1.
-			this.pointsPerFrame = Mathf.Max (1, this.difference);
+			// Guarantees the counter advances by at least 1 a frame.
+			this.pointsPerFrame = 1;
 		}
 		Singleton<MessagesPrinter>.Instance.PrintAMessage ("Points per frame = " + this.pointsPerFrame, "log");
 		this.isToCount = true;

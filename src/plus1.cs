@@ -20,10 +20,10 @@ public class plus1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A Plus of 1 is not sent to AddPoint here; Plus is always reset to 0 before hiding.
+	/// Plus is always reset to 0 before hiding.
 	/// </summary>
 	void DisablePlus(){
-		if(Singleton<GameManager>.Instance.Plus > 1){
+		if(Singleton<GameManager>.Instance.Plus > 0){
 			textsPoints.SendMessage ("AddPoint", Singleton<GameManager>.Instance.Plus);
 		}
 		Singleton<GameManager>.Instance.SendMessage ("SetPlus", 0);

@@ -263,6 +263,23 @@ public class BoardTests
     }
 
     [Fact]
+    public void MultiplierChangedAgainMidPulseLeavesTheBadgeAtItsSize()
+    {
+        GameController gc = Resume(new[] { "01234", "", "", "", "", "" }, new[] { "5:0", "0:0" }, slices: 5);
+
+        Program.Drag(slots[0].x, slots[0].y, cells[0].x, cells[0].y);
+        Harness.Seconds(0.3f);   // the meter fills: x2, and the badge pulses
+        Assert.Equal(2, gc.multiplier);
+        Harness.Click("ButtonPause");
+        Harness.Click("ButtonNewGame");   // x1 before the pulse has ended
+        Harness.Seconds(1.5f);
+
+        Assert.Equal(1, gc.multiplier);
+        Assert.Equal(Vector3.one, CanvasUI.instance.multiplier.transform.localScale);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void ResumedFullMeterPlaysOnAndItsTapBlastsEveryCell()
     {
         GameController gc = Resume(new[] { "01234", "012", "", "", "", "" }, new[] { "5:0", "3:0" },

@@ -26,10 +26,12 @@ public class StoreTests
         Harness.Click("ButtonStore");
 
         Paid(() => Harness.Click("ButtonBuy5000"));
-        Harness.Seconds(0.5f);
+        Paid(() => Harness.Click("ButtonBuy5000"));   // while the count still pulses
+        Harness.Seconds(1);
 
-        Assert.Equal(6000, CanvasUI.instance.TotalDiamonds);
-        Assert.Contains("StoreDiamondsText \"6000\"", Engine.Dump());
+        Assert.Equal(11000, CanvasUI.instance.TotalDiamonds);
+        Assert.Contains("StoreDiamondsText \"11000\"", Engine.Dump());
+        Assert.Equal(Vector3.one, GameObject.Find("StoreDiamondsText").transform.localScale);
         Assert.Empty(Engine.Errors);
     }
 

@@ -2,7 +2,8 @@
 // Transform's position, local position and scale, a SpriteRenderer's alpha and an Image's colour
 // advance in DOTween.Step(dt), which the engine stand-in calls once a frame; the start value is
 // read when the tween starts (after its delay); OnComplete runs once at the end; DOKill stops a
-// target's tweens without calling it; a tween whose target was destroyed is dropped.
+// target's tweens, without calling it unless asked to complete them first; a tween whose target
+// was destroyed is dropped.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -44,15 +45,21 @@ namespace DG.Tweening
             elapsed += dt;
             int n = Math.Max(loops, 1);
             if (loops >= 0 && elapsed >= duration * n) {
-                done = true;
-                set(loopType == LoopType.Yoyo && n % 2 == 0 ? 0f : 1f);
-                if (onComplete != null) onComplete();
+                Complete();
                 return;
             }
             int k = (int)(elapsed / duration);
             float f = elapsed / duration - k;
             if (loopType == LoopType.Yoyo && k % 2 == 1) f = 1 - f;
             set(Evaluate(f));
+        }
+
+        internal void Complete()
+        {
+            if (!started) { started = true; begin(); }
+            done = true;
+            set(loopType == LoopType.Yoyo && Math.Max(loops, 1) % 2 == 0 ? 0f : 1f);
+            if (onComplete != null) onComplete();
         }
 
         float Evaluate(float t)
@@ -80,11 +87,14 @@ namespace DG.Tweening
             return t;
         }
 
-        internal static int Kill(UnityEngine.Object target)
+        internal static int Kill(UnityEngine.Object target, bool complete)
         {
             int n = 0;
-            foreach (Tween t in tweens)
-                if (!t.done && ReferenceEquals(t.target, target)) { t.done = true; n++; }
+            foreach (Tween t in tweens.ToArray())
+                if (!t.done && ReferenceEquals(t.target, target)) {
+                    if (complete) t.Complete(); else t.done = true;
+                    n++;
+                }
             tweens.RemoveAll(t => t.done);
             return n;
         }
@@ -156,6 +166,6 @@ namespace DG.Tweening
                 from.b + (endValue.b - from.b) * f, from.a + (endValue.a - from.a) * f));
         }
 
-        public static int DOKill(this Component target) { return DOTween.Kill(target); }
+        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
     }
 }

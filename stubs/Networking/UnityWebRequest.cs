@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -40,5 +40,8 @@ namespace UnityEngine.Networking
             }
             return new UnityWebRequestAsyncOperation { isDone = true };
         }
+
+        // The response is released inside SendWebRequest; nothing is left to free.
+        public void Dispose() { }
     }
 }
