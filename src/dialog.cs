@@ -145,8 +145,8 @@ public class dialog : MonoBehaviour
                     this.g = GameObject.Find("BT_1000");
                 }
 
-                // Without an available rewarded video the button is hidden; the reload branch
-                // below can show it again when the shortfall is 1000 or less.
+                // Without an available rewarded video the button is hidden; the branches below
+                // show it again only when one is ready.
                 if (!Heyzap.HZIncentivizedAd.IsAvailable() && this.g.activeSelf)
                 {
                     this.g.SetActive(false);
@@ -169,8 +169,8 @@ public class dialog : MonoBehaviour
                     else
                     {
                         // The button may have been hidden on an earlier showing, so it is
-                        // reactivated explicitly.
-                        if (!this.g.activeSelf)
+                        // reactivated explicitly when a video is ready.
+                        if (!this.g.activeSelf && Heyzap.HZIncentivizedAd.IsAvailable())
                         {
                             this.g.SetActive(true);
                         }
@@ -184,12 +184,18 @@ public class dialog : MonoBehaviour
                 }
                 else
                 {
-                    if (!this.g.activeSelf)
+                    if (!this.g.activeSelf && Heyzap.HZIncentivizedAd.IsAvailable())
                     {
                         this.g.SetActive(true);
                     }
 
                     int diamondsUntilBasico = Singleton<GameManager>.Instance.Pr_button - Singleton<GameManager>.Instance.GetTotalDiamonds();
+
+                    // The same shortfall check as in Start.
+                    if (diamondsUntilBasico > 1000 && this.g.activeSelf)
+                    {
+                        this.g.SetActive(false);
+                    }
 
                     texts[0].text = Singleton<CustomLocalizationText>.Instance.dialog_noMoves;
                     texts[2].text = Singleton<CustomLocalizationText>.Instance.dialog_buy_diamonds;
