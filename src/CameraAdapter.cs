@@ -15,7 +15,7 @@ public class CameraAdapter : MonoBehaviour
         float aspectRatio = (float)Screen.width / (float)Screen.height;
         float ipadX = 0.75f;
         // Width over height, about 0.4618; a value of 0.5 is also treated as this tall layout.
-        float iphoneX = (float)(1125f / 2436f);
+        float iphoneX = 1125f / 2436f;
         float iphoneX_h = 0.5f;
         // The tolerance allows for rounding in pixel sizes; for example 1125/2436 and 0.5 are both
         // matched within 0.001.

@@ -10,7 +10,7 @@ public class CanvasIphoneXAdapter : MonoBehaviour
     void Awake()
     {
         float aspectRatio = (float)Screen.width / (float)Screen.height;
-        float iphoneX1 = (float)(1125f / 2436f);
+        float iphoneX1 = 1125f / 2436f;
         float iphoneX_h = 0.5f;
         float diff = 0.001f;
         // Uses the same ratios and tolerance as CameraAdapter, so both agree on which screens

@@ -515,7 +515,7 @@ public class GameController : MonoBehaviour
     {
         foreach(PlaceHolder pl in placeHolders)
         {
-            if(pl.canRecive((p.rotation).ToString()))
+            if(pl.canRecive(p.rotation.ToString()))
             {
                 return true;
             }
@@ -689,9 +689,9 @@ public class GameController : MonoBehaviour
             // string.
             for (int j = 0; j < 6; j++)
             {
-                if (placeHolders[i].canRecive((j).ToString()))
+                if (placeHolders[i].canRecive(j.ToString()))
                 {
-                    possiblePieces.Add(((int)j));
+                    possiblePieces.Add(j);
                 }
             }
         }
@@ -1272,7 +1272,7 @@ public class GameController : MonoBehaviour
                     // shorter saved array makes the read fail or return null.
                     for (int i = 0; i < placeholder_position.Count; i++)
                     {
-                        var test_label = ((string)ja[i]);
+                        var test_label = (string)ja[i];
                         if (test_label == "E")
                         {
                             test_label = String.Empty;
@@ -1282,7 +1282,7 @@ public class GameController : MonoBehaviour
                         GameObject go = objectpool.GetPoolObject("placeholder");
 
                         go.transform.position = placeholder_position[i];
-                        go.GetComponent<PlaceHolder>().SetStartStatus((test_label));
+                        go.GetComponent<PlaceHolder>().SetStartStatus(test_label);
 
                         // Eight or more cells are scaled to 0.8, and pieces dealt later take the
                         // same scale.
@@ -1448,7 +1448,7 @@ public class GameController : MonoBehaviour
                 {
                     if (index != j)
                     {
-                        text += (j).ToString();
+                        text += j.ToString();
                     }
                 }
 
@@ -1460,7 +1460,7 @@ public class GameController : MonoBehaviour
                 PlaceHolder ph = placeHolders[i];
                 for (int j = 0; j < 6; j++)
                 {
-                    if (!ph.canRecive((j).ToString()))
+                    if (!ph.canRecive(j.ToString()))
                     {
                         GameObject go = ObjectsPool.instance.GetPoolObject("piece");
                         Piece pP = go.GetComponent<Piece>();

@@ -42,7 +42,7 @@ public class GeoCountry : MonoBehaviour
 
                 SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse(json);
 
-                CountryCode = (string)N["country"];
+                CountryCode = N["country"];
                 inEU = N["in_eu"].AsBool;
 
                 Debug.Log("MTSGEOGOUNTRY: COUNTRY CODE IS = " + CountryCode);

@@ -34,7 +34,7 @@ public class ObjectsPool : MonoBehaviour {
 
 		foreach(ObjectPooleItem item in itemsToPool){
 			for(int i = 0; i < item.amountToPoll; i++){
-				GameObject obj = (GameObject)Instantiate(item.objectToPool, Vector3.zero, Quaternion.identity);
+				GameObject obj = Instantiate(item.objectToPool, Vector3.zero, Quaternion.identity);
 				obj.SetActive(false);
 				pooledObjects.Add(obj);
 			}
@@ -60,27 +60,27 @@ public class ObjectsPool : MonoBehaviour {
 		// Growth picks the prefab by list position, so itemsToPool must stay in the order
 		// placeholder, piece, explosion, plus, plus5, plus10.
 		if(tag == "placeholder"){
-			GameObject obj1 = (GameObject)Instantiate(itemsToPool[0].objectToPool, Vector3.zero, Quaternion.identity);
+			GameObject obj1 = Instantiate(itemsToPool[0].objectToPool, Vector3.zero, Quaternion.identity);
 			obj1.SetActive(false);
 			pooledObjects.Add(obj1);
 			return obj1;
 
 		}else if(tag == "piece"){
-			GameObject obj2 = (GameObject)Instantiate(itemsToPool[1].objectToPool, Vector3.zero, Quaternion.identity);
+			GameObject obj2 = Instantiate(itemsToPool[1].objectToPool, Vector3.zero, Quaternion.identity);
 			obj2.SetActive(false);
 			pooledObjects.Add(obj2);
 			return obj2;
 
 
 		}else if(tag == "explosion"){
-			GameObject obj3 = (GameObject)Instantiate(itemsToPool[2].objectToPool, Vector3.zero, Quaternion.identity);
+			GameObject obj3 = Instantiate(itemsToPool[2].objectToPool, Vector3.zero, Quaternion.identity);
 			obj3.SetActive(false);
 			pooledObjects.Add(obj3);
 			return obj3;
 
 
 		}else if(tag == "plus"){
-			GameObject obj4 = (GameObject)Instantiate(itemsToPool[3].objectToPool, Vector3.zero, Quaternion.identity);
+			GameObject obj4 = Instantiate(itemsToPool[3].objectToPool, Vector3.zero, Quaternion.identity);
 			obj4.SetActive(false);
 			pooledObjects.Add(obj4);
 			return obj4;
@@ -88,14 +88,14 @@ public class ObjectsPool : MonoBehaviour {
 
 		}else if(tag == "plus5"){
 		
-			GameObject obj5 = (GameObject)Instantiate(itemsToPool[4].objectToPool, Vector3.zero, Quaternion.identity);
+			GameObject obj5 = Instantiate(itemsToPool[4].objectToPool, Vector3.zero, Quaternion.identity);
 			obj5.SetActive(false);
 			pooledObjects.Add(obj5);
 			return obj5;
 
 
 		}else if(tag == "plus10"){
-				GameObject obj6 = (GameObject)Instantiate(itemsToPool[5].objectToPool, Vector3.zero, Quaternion.identity);
+				GameObject obj6 = Instantiate(itemsToPool[5].objectToPool, Vector3.zero, Quaternion.identity);
 			obj6.SetActive(false);
 			pooledObjects.Add(obj6);
 			return obj6;

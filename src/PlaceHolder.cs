@@ -183,7 +183,7 @@ public class PlaceHolder : MonoBehaviour
         foreach (GameObject go in gos)
         {
             Sprite sprite = go.GetComponent<Piece>().sr.sprite;
-            GameObject explosionGO = (GameObject)ObjectsPool.instance.GetPoolObject("explosion");
+            GameObject explosionGO = ObjectsPool.instance.GetPoolObject("explosion");
             Explosion explosion = explosionGO.GetComponent<Explosion>();
             explosion.gradient = GameController.instance.colorExplosion(sprite);
             int rotation = go.GetComponent<Piece>().rotation;
@@ -237,7 +237,7 @@ public class PlaceHolder : MonoBehaviour
         foreach (GameObject go in gos)
         {
             Sprite sprite = go.GetComponent<Piece>().sr.sprite;
-            GameObject exp_clone = (GameObject)ObjectsPool.instance.GetPoolObject("explosion");
+            GameObject exp_clone = ObjectsPool.instance.GetPoolObject("explosion");
             Explosion explosion = exp_clone.GetComponent<Explosion>();
             explosion.gradient = GameController.instance.colorExplosion(sprite);
 
@@ -268,7 +268,7 @@ public class PlaceHolder : MonoBehaviour
             Vector3 piecePosition = transform.position;
             piecePosition.z = -9;
 
-            GameObject pointGo = (GameObject)ObjectsPool.instance.GetPoolObject("plus10");
+            GameObject pointGo = ObjectsPool.instance.GetPoolObject("plus10");
             pointGo.GetComponent<Plus>().value = 10 * GameController.instance.multiplier;
             pointGo.transform.position = piecePosition;
             pointGo.SetActive(true);
@@ -293,7 +293,7 @@ public class PlaceHolder : MonoBehaviour
             Vector3 piecePosition = transform.position;
             piecePosition.z = -9;
 
-            GameObject pointGo = (GameObject)ObjectsPool.instance.GetPoolObject("plus5");
+            GameObject pointGo = ObjectsPool.instance.GetPoolObject("plus5");
             pointGo.GetComponent<Plus>().value = 5 * GameController.instance.multiplier;
             pointGo.transform.position = piecePosition;
             pointGo.SetActive(true);
@@ -333,7 +333,7 @@ public class PlaceHolder : MonoBehaviour
         foreach (GameObject go in gos)
         {
             Sprite sprite = go.GetComponent<Piece>().sr.sprite;
-            GameObject exp_clone = (GameObject)ObjectsPool.instance.GetPoolObject("explosion");
+            GameObject exp_clone = ObjectsPool.instance.GetPoolObject("explosion");
             Explosion explosion = exp_clone.GetComponent<Explosion>();
             explosion.gradient = GameController.instance.colorExplosion(sprite);
 
@@ -345,7 +345,7 @@ public class PlaceHolder : MonoBehaviour
             go.SetActive(false);
             exp_clone.SetActive(true);
 
-            GameObject pointGo = (GameObject)ObjectsPool.instance.GetPoolObject("plus");
+            GameObject pointGo = ObjectsPool.instance.GetPoolObject("plus");
             Vector3 pos = ptr;
             pos.z = -9;
             pointGo.GetComponent<Plus>().value = GameController.instance.multiplier;
@@ -386,7 +386,7 @@ public class PlaceHolder : MonoBehaviour
                 }
             }
 
-            GameObject go = (GameObject)ObjectsPool.instance.GetPoolObject("piece");
+            GameObject go = ObjectsPool.instance.GetPoolObject("piece");
             Piece pScript = go.GetComponent<Piece>();
             pScript.SetRotation(currentPos);
             Vector3 p = positionsPiece[currentPos].position;

@@ -75,9 +75,9 @@ public class StoreHandler : MonoBehaviour {
                 {
                     // The store opens only while waiting for touch or showing a message. STORE_ON
                     // then blocks reopening until HideStore.
-                    if (GameController.instance.status.Equals(global::GameController.GAMESTATUS.WAIT_TOUCH) || GameController.instance.status.Equals(global::GameController.GAMESTATUS.MESSAGE_SHOWN))
+                    if (GameController.instance.status.Equals(GameController.GAMESTATUS.WAIT_TOUCH) || GameController.instance.status.Equals(GameController.GAMESTATUS.MESSAGE_SHOWN))
                     {
-                        GameController.instance.status = global::GameController.GAMESTATUS.STORE_ON;
+                        GameController.instance.status = GameController.GAMESTATUS.STORE_ON;
                         dialog.SetActive(true);
                         panel.SetActive(true);
                     }
@@ -98,7 +98,7 @@ public class StoreHandler : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "Game" && GameController.instance != null)
         {
             // Closing always returns play to WAIT_TOUCH, whatever the status was before opening.
-            GameController.instance.status = global::GameController.GAMESTATUS.WAIT_TOUCH;
+            GameController.instance.status = GameController.GAMESTATUS.WAIT_TOUCH;
         }
     }
 

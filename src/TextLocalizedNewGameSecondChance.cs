@@ -8,7 +8,7 @@ public class TextLocalizedNewGameSecondChance : MonoBehaviour {
     private void OnEnable()
     {
         // Resolved on every enable, with the arrow appended after the translated string.
-        tx.text = "" + (string)s + " >";
+        tx.text = (string)s + " >";
     }
     // Use this for initialization
     void Start () {
