@@ -582,8 +582,7 @@ public class GameController : MonoBehaviour
             for (int i = 0; i < numOfPiecesToGenerate; i++)
             {
                 int index = UnityEngine.Random.Range(0, allPositions.Count);
-                int allPos = allPositions[index];
-                rotations.Add(allPos);
+                rotations.Add(allPositions[index]);
                 allPositions.RemoveAt(index);
             }
         }
@@ -592,8 +591,7 @@ public class GameController : MonoBehaviour
             // Outside INFINITE mode only one piece is guaranteed to fit: one random slot among the
             // row gets a placeable rotation and the others get SetRotation(-1).
             int index = UnityEngine.Random.Range(0, allPositions.Count);
-            int allPos = allPositions[index];
-            rotations.Add(allPos);
+            rotations.Add(allPositions[index]);
         }
 
         List<int> piecesAvailable = new List<int>();
@@ -676,8 +674,7 @@ public class GameController : MonoBehaviour
 
     public Vector3 SetPieceInPlaceHolderPosition(PlaceHolder pl, int index)
     {
-        Vector3 pos = pl.positionsPiece[index].transform.position;
-        return pos;
+        return pl.positionsPiece[index].transform.position;
     }
 
     public List<int> GetAllAvailablePositions()
@@ -1018,9 +1015,7 @@ public class GameController : MonoBehaviour
 
     void AddEndDiamonds()
     {
-        string key = "HAF!666&";
-
-        CanvasUI.instance.AddDiamonds(key, diamondsToGive);
+        CanvasUI.instance.AddDiamonds("HAF!666&", diamondsToGive);
     }
 
     public void SecondChance()
@@ -1101,10 +1096,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public static string LabelJSON(string _label)
     {
-        char c = '"';
-        string v = c.ToString();
-        string label = v + _label + v;
-        return label;
+        return "\"" + _label + "\"";
     }
 
     /// <summary>

@@ -51,8 +51,7 @@ public class Piece : MonoBehaviour {
                     _rotation = Random.Range(0,6);
                 }
 
-                float rot = -60;
-                float angle = _rotation * rot;
+                float angle = _rotation * -60f;
 
                 rotation = _rotation;
 
