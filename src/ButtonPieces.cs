@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class ButtonPieces : MonoBehaviour {
 
     public int index;
-    string status;
+    string indexText;
     public GameObject onGO;
     public GameObject offGO;
     public GameObject selection;
@@ -19,7 +19,7 @@ public class ButtonPieces : MonoBehaviour {
     void OnEnable () {
         // Owned themes are stored as a string of index digits, so this only matches single-digit
         // indices (0 to 9).
-        status = index.ToString ();
+        indexText = index.ToString ();
         CheckStatus ();
         // set Pieces
         for (int i = 0; i < srON.Count; i++) {
@@ -43,7 +43,7 @@ public class ButtonPieces : MonoBehaviour {
             offGO.SetActive (false);
         } else {
             selection.SetActive (false);
-            if (CanvasUI.instance.statusPiecesThemeCollected.Contains (status)) {
+            if (CanvasUI.instance.statusPiecesThemeCollected.Contains (indexText)) {
                 onGO.SetActive (true);
                 offGO.SetActive (false);
             } else {

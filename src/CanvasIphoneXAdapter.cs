@@ -10,12 +10,12 @@ public class CanvasIphoneXAdapter : MonoBehaviour
     void Awake()
     {
         float aspectRatio = (float)Screen.width / (float)Screen.height;
-        float iphoneX1 = 1125f / 2436f;
+        float iphoneX = 1125f / 2436f;
         float iphoneX_h = 0.5f;
         float diff = 0.001f;
         // Uses the same ratios and tolerance as CameraAdapter, so both agree on which screens
         // count as tall.
-        if (Mathf.Abs(aspectRatio - iphoneX1) <= diff || Mathf.Abs(aspectRatio - iphoneX_h) <= diff
+        if (Mathf.Abs(aspectRatio - iphoneX) <= diff || Mathf.Abs(aspectRatio - iphoneX_h) <= diff
         )
         {
             // A value of 0 means match the width fully, so the UI does not spill past the sides.

@@ -871,13 +871,13 @@ public class GameController : MonoBehaviour
         status = GAMESTATUS.TUNICH_EXPLOSION_RUNNING;
         for (int i = 0; i < placeHolders.Count; i++)
         {
-            bool gameOver = false;
+            bool isLastOne = false;
             if (i == placeHolders.Count - 1)
             {
-                gameOver = true;
+                isLastOne = true;
             }
             // Only the last cell gets true, so the end-of-blast handling runs once.
-            placeHolders[i].TunichExplosion(gameOver);
+            placeHolders[i].TunichExplosion(isLastOne);
         }
     }
 
@@ -1264,17 +1264,17 @@ public class GameController : MonoBehaviour
                     // shorter saved array makes the read fail or return null.
                     for (int i = 0; i < placeholder_position.Count; i++)
                     {
-                        var test_label = (string)ja[i];
-                        if (test_label == "E")
+                        var cellStatus = (string)ja[i];
+                        if (cellStatus == "E")
                         {
-                            test_label = String.Empty;
+                            cellStatus = String.Empty;
                         }
 
 
                         GameObject go = objectpool.GetPoolObject("placeholder");
 
                         go.transform.position = placeholder_position[i];
-                        go.GetComponent<PlaceHolder>().SetStartStatus(test_label);
+                        go.GetComponent<PlaceHolder>().SetStartStatus(cellStatus);
 
                         // Eight or more cells are scaled to 0.8, and pieces dealt later take the
                         // same scale.

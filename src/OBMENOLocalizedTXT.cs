@@ -24,7 +24,7 @@ public class OBMENOLocalizedTXT : MonoBehaviour {
        
          if(GetComponent<Text>()){
 
-		    Text tx1=GetComponent<Text>();
+		    Text tx=GetComponent<Text>();
             string txt = localized;
 		    if(allCaps){
                  // ToUpper uses the current culture, so results differ by device locale for some
@@ -32,28 +32,28 @@ public class OBMENOLocalizedTXT : MonoBehaviour {
                  txt = txt.ToUpper();
             }
 		 
-			tx1.text = txt;
+			tx.text = txt;
 
 
              
         }else if(GetComponent<TextMesh>()){
 
-			TextMesh tx2=GetComponent<TextMesh>();
+			TextMesh tx=GetComponent<TextMesh>();
             string txt = localized;
 		    if(allCaps){
                  txt = txt.ToUpper();
             }
-			tx2.text = txt;
+			tx.text = txt;
 
 
         }else if(GetComponent<TextMeshPro>()){
 
-			TextMeshPro tx3=GetComponent<TextMeshPro>();
+			TextMeshPro tx=GetComponent<TextMeshPro>();
             string txt = localized;
 		    if(allCaps){
                  txt = txt.ToUpper();
             }
-			tx3.text = txt;
+			tx.text = txt;
 
 
         }

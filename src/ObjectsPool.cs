@@ -60,45 +60,45 @@ public class ObjectsPool : MonoBehaviour {
 		// Growth picks the prefab by list position, so itemsToPool must stay in the order
 		// placeholder, piece, explosion, plus, plus5, plus10.
 		if(tag == "placeholder"){
-			GameObject obj1 = Instantiate(itemsToPool[0].objectToPool, Vector3.zero, Quaternion.identity);
-			obj1.SetActive(false);
-			pooledObjects.Add(obj1);
-			return obj1;
+			GameObject obj = Instantiate(itemsToPool[0].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 		}else if(tag == "piece"){
-			GameObject obj2 = Instantiate(itemsToPool[1].objectToPool, Vector3.zero, Quaternion.identity);
-			obj2.SetActive(false);
-			pooledObjects.Add(obj2);
-			return obj2;
+			GameObject obj = Instantiate(itemsToPool[1].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 
 		}else if(tag == "explosion"){
-			GameObject obj3 = Instantiate(itemsToPool[2].objectToPool, Vector3.zero, Quaternion.identity);
-			obj3.SetActive(false);
-			pooledObjects.Add(obj3);
-			return obj3;
+			GameObject obj = Instantiate(itemsToPool[2].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 
 		}else if(tag == "plus"){
-			GameObject obj4 = Instantiate(itemsToPool[3].objectToPool, Vector3.zero, Quaternion.identity);
-			obj4.SetActive(false);
-			pooledObjects.Add(obj4);
-			return obj4;
+			GameObject obj = Instantiate(itemsToPool[3].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 
 		}else if(tag == "plus5"){
 		
-			GameObject obj5 = Instantiate(itemsToPool[4].objectToPool, Vector3.zero, Quaternion.identity);
-			obj5.SetActive(false);
-			pooledObjects.Add(obj5);
-			return obj5;
+			GameObject obj = Instantiate(itemsToPool[4].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 
 		}else if(tag == "plus10"){
-				GameObject obj6 = Instantiate(itemsToPool[5].objectToPool, Vector3.zero, Quaternion.identity);
-			obj6.SetActive(false);
-			pooledObjects.Add(obj6);
-			return obj6;
+				GameObject obj = Instantiate(itemsToPool[5].objectToPool, Vector3.zero, Quaternion.identity);
+			obj.SetActive(false);
+			pooledObjects.Add(obj);
+			return obj;
 
 
 		}

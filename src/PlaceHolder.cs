@@ -187,9 +187,9 @@ public class PlaceHolder : MonoBehaviour
             Explosion explosion = explosionGO.GetComponent<Explosion>();
             explosion.gradient = GameController.instance.colorExplosion(sprite);
             int rotation = go.GetComponent<Piece>().rotation;
-            Vector3 ptr = positionsPiece[rotation].position;
-            ptr.z = 0;
-            explosionGO.transform.position = ptr;
+            Vector3 piecePosition = positionsPiece[rotation].position;
+            piecePosition.z = 0;
+            explosionGO.transform.position = piecePosition;
             go.SetActive(false);
             explosionGO.SetActive(true);
         }
@@ -338,15 +338,15 @@ public class PlaceHolder : MonoBehaviour
             explosion.gradient = GameController.instance.colorExplosion(sprite);
 
             int rotation = go.GetComponent<Piece>().rotation;
-            Vector3 ptr = positionsPiece[rotation].position;
-            ptr.z = 0;
-            exp_clone.transform.position = ptr;
+            Vector3 piecePosition = positionsPiece[rotation].position;
+            piecePosition.z = 0;
+            exp_clone.transform.position = piecePosition;
 
             go.SetActive(false);
             exp_clone.SetActive(true);
 
             GameObject pointGo = ObjectsPool.instance.GetPoolObject("plus");
-            Vector3 pos = ptr;
+            Vector3 pos = piecePosition;
             pos.z = -9;
             pointGo.GetComponent<Plus>().value = GameController.instance.multiplier;
             pointGo.transform.position = pos;
@@ -367,7 +367,7 @@ public class PlaceHolder : MonoBehaviour
 
 
 
-    public void FillForTutorial(string _state, bool multicolor)
+    public void FillForTutorial(string _state, bool monochrome)
     {
         status = _state;
         char[] chars = _state.ToCharArray();
@@ -377,7 +377,7 @@ public class PlaceHolder : MonoBehaviour
         {
             int currentPos = int.Parse(chars[i].ToString());
 
-            if (!multicolor && i > 0)
+            if (!monochrome && i > 0)
             {
                 currentRandom = UnityEngine.Random.Range(1, 3);
                 if (currentRandom > 2)
