@@ -398,7 +398,7 @@ public class GameController : MonoBehaviour
 
                 // A full bonus meter (or six slices) always leaves a move, since tapping it clears
                 // the board; no game over is declared while it is available.
-                if (tunichEnabled || numOfSlices == 6)
+                if (tunichEnabled || numOfSlices == tunichTOTALSLICES)
                 {
                     gameOver = false;
                 }
@@ -729,7 +729,7 @@ public class GameController : MonoBehaviour
             }
         }
 
-        if (numOfSlices == 6)
+        if (numOfSlices == tunichTOTALSLICES)
         {
             tunichHand.SetActive(true);
             tunichEnabled = true;
