@@ -184,12 +184,12 @@ public class dialog : MonoBehaviour
                 }
                 else
                 {
-                    if (!this.g.activeSelf && Heyzap.HZIncentivizedAd.IsAvailable())
+                    int diamondsUntilBasico = Singleton<GameManager>.Instance.Pr_button - Singleton<GameManager>.Instance.GetTotalDiamonds();
+
+                    if (!this.g.activeSelf && Heyzap.HZIncentivizedAd.IsAvailable() && diamondsUntilBasico <= 1000)
                     {
                         this.g.SetActive(true);
                     }
-
-                    int diamondsUntilBasico = Singleton<GameManager>.Instance.Pr_button - Singleton<GameManager>.Instance.GetTotalDiamonds();
 
                     // The same shortfall check as in Start.
                     if (diamondsUntilBasico > 1000 && this.g.activeSelf)
